@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using DevExpress.Data;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.Utils;
@@ -10,7 +9,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Drawing;
 using System.Windows.Forms.VisualStyles;
-using DevExpress.XtraScheduler.Services.Implementation;
 
 namespace DevExpress.XtraScheduler {
 	#region AppointmentFlyoutControl

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using DevExpress.Utils.Serializing;
 using DevExpress.XtraScheduler.Native;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Animation;

@@ -4,7 +4,6 @@ using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Native;
 using DevExpress.Utils.Drawing.Helpers;
 using DevExpress.XtraScheduler.Drawing;
-using DevExpress.Utils.Design;
 using DevExpress.XtraScheduler.Animation;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.DirectXPaint;
