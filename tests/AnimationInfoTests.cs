@@ -35,8 +35,11 @@ namespace Tests {
         [Fact]
         public void WorkWeekInfoTakesTheDaysFromTheControlsWorkDays() {
             using (SchedulerControl control = new SchedulerControl()) {
-                WorkWeekView view = new WorkWeekView(control);
-                Assert.Equal(WeekDays.WorkDays, new WorkWeekViewAnimationInfo(view).Days);
+                WorkWeekView view = new WorkWeekView(control) { DayCount = 5, ShowWorkTimeOnly = true };
+                WorkWeekViewAnimationInfo first = new WorkWeekViewAnimationInfo(view);
+                Assert.Equal(WeekDays.WorkDays, first.Days);
+                Assert.Equal(5, first.DayCount);
+                Assert.True(first.ShowAllDayArea && first.ShowDayHeaders && first.ShowWorkTimeOnly);
 
                 control.WorkDays.Add(WeekDays.Saturday);
                 WorkWeekViewAnimationInfo info = new WorkWeekViewAnimationInfo(view);

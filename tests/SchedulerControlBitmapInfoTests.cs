@@ -91,6 +91,9 @@ namespace Tests {
             Bitmap bitmap = info.Bitmap;
             RenderBitmap render = new RenderBitmap(new Size(4, 4));
             info.RenderBitmap = render;
+            XtraBufferedGraphics agenda = Buffer(Color.Red);
+            info.AgendaGraphics = agenda;
+            info.GetHdc();
 
             info.Dispose();
 
@@ -101,6 +104,9 @@ namespace Tests {
             Assert.Null(graphics.Graphics);
             Assert.Null(render.Image);
             Assert.True(IsDisposed(bitmap));
+            Assert.Null(info.AgendaGraphics);
+            Assert.Null(agenda.Graphics);
+            Assert.Equal(IntPtr.Zero, info.GraphicsHdc);
         }
 
         [Fact]

@@ -54,6 +54,7 @@ namespace DevExpress.XtraScheduler.Native {
         /// The cast holds because the only constructor accepts a WorkWeekView.
         /// </summary>
         protected override void Initialize(DayView view) {
+            base.Initialize(view);
             WorkWeekView workWeekView = (WorkWeekView)view;
             // Work days are read from the control, not from the view.
             this.Days = workWeekView.Control.WorkDays.GetWeekDays();

@@ -139,7 +139,13 @@ namespace DevExpress.XtraScheduler.Native {
                 renderBitmap.Dispose();
                 renderBitmap = null;
             }            
+            if (agendaGraphics != null) {
+                agendaGraphics.Dispose();
+                agendaGraphics = null;
+            }
             if (Graphics != null) {
+                // The cached context is released while its buffer is still alive.
+                ReleaseHdc();
                 Graphics.Dispose();
                 Graphics = null;
             }
