@@ -83,9 +83,9 @@ namespace DevExpress.XtraScheduler.Native {
             set {
                 if (Bitmap == value)
                     return;
-                Bitmap prevGraphics = Bitmap;
+                Bitmap prevBitmap = Bitmap;
                 this.bitmap = value;
-                OnBitmapChanged(prevGraphics);
+                OnBitmapChanged(prevBitmap);
             }
         }
         [System.CLSCompliant(false)]
