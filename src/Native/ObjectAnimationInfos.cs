@@ -50,14 +50,10 @@ namespace DevExpress.XtraScheduler.Native {
         public WorkWeekViewAnimationInfo(WorkWeekView view) : base(view) { }
         public WeekDays Days { get { return days; } set { days = value; } }
 
-        /// <summary>
-        /// The cast holds because the only constructor accepts a WorkWeekView.
-        /// </summary>
         protected override void Initialize(DayView view) {
             base.Initialize(view);
-            WorkWeekView workWeekView = (WorkWeekView)view;
             // Work days are read from the control, not from the view.
-            this.Days = workWeekView.Control.WorkDays.GetWeekDays();
+            this.Days = view.Control.WorkDays.GetWeekDays();
         }
     }
 
